@@ -7,9 +7,9 @@ public class WinCondition : MonoBehaviour
     {
         if (collision.CompareTag("Player"))
         {
-            Destroy(this.gameObject);
+            Destroy(gameObject);
 
-            this.levelController.SendMessage("LevelComplete");
+            levelController.SendMessage("LevelComplete");
         }
     }
 }
