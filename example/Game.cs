@@ -29,7 +29,7 @@ public static class Game
                     Input.last = Input.held;
                     Input.held = keys;
                     Send("FixedUpdate");
-                    Physics2D.Simulate(0.02f);
+                    Physics2D.Simulate(Time.deltaTime);
                     Send("Update");
                 }
             }
